@@ -1,0 +1,98 @@
+using Calmenex.SSOServiceLayoutsAdapter.SSOServiceRef;
+using System;
+using System.ServiceModel;
+using System.Xml;
+
+namespace Calmenex.SSOServiceLayoutsAdapter
+{
+    public class SSOServiceAdapter
+    {
+        private SSOServiceSoapClient client;
+        /// <summary>
+        /// 构造函数 
+        /// </summary>
+        public SSOServiceAdapter() { }
+        /// <summary>
+        /// 获取票据
+        /// </summary>
+        /// <param name="returnUrl"></param>
+        /// <param name="systemAlias"></param>
+        /// <param name="userName"></param>
+        /// <param name="password"></param>
+        /// <returns></returns>
+        public string GetTicket(string returnUrl, string systemAlias, string userName, string password)
+        {
+            //绑定接口类
+            client = new SSOServiceSoapClient("SSOServiceSoap");
+            client.Open();
+            string result = client.GetTicket(returnUrl, systemAlias, userName, password);
+            //关闭客户端对象
+            client.Close();
+            return result;
+        }
+        /// <summary>
+        /// 验证票据
+        /// </summary>
+        /// <param name="returnUrl"></param>
+        /// <param name="ticket"></param>
+        /// <returns></returns>
+        public ResultEntity CheckTicket(string returnUrl, string ticket)
+        {
+            //绑定接口类
+            client = new SSOServiceSoapClient("SSOServiceSoap");
+            client.Open();
+            string result = client.CheckTicket(returnUrl, ticket);
+            //关闭客户端对象
+            client.Close();
+
+            //获取到xml字符串后在这进行转换，封装成实体
+            ResultEntity reResultEntity = ConvertFromXml(result);
+            return reResultEntity;
+
+        }
+        /// <summary>
+        /// 解析XML
+        /// </summary>
+        /// <param name="strXml"></param>
+        /// <returns></returns>
+        public static ResultEntity ConvertFromXml(string strXml)
+        {
+            try
+            {
+                XmlDocument doc = new XmlDocument();
+                doc.XmlResolver = null;
+                doc.LoadXml(strXml);
+                ResultEntity Values = new ResultEntity();
+                Values.Result = false;
+                Values.UserName = Values.SystemAlias = "";
+                //获取根节点
+                XmlNode xn = doc.ChildNodes[0];  
+                //得到根节点的所有子节点
+
+                foreach (XmlNode xNode in xn.ChildNodes)
+                {
+                    switch (xNode.Name)
+                    {
+                        case "result":
+                            Values.Result = Convert.ToBoolean(xNode.InnerText);
+                            break;
+                        case "username":
+                            Values.UserName = xNode.InnerText;
+                            break;
+                        case "systemalias":
+                            Values.SystemAlias = xNode.InnerText;
+                            break;
+                        default:
+                            break;
+                    }
+                }
+                return Values;
+            }
+            catch
+            {
+                return null;
+            }
+
+        }
+    }
+}
