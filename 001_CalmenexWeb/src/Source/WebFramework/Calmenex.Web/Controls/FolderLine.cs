@@ -158,6 +158,7 @@ namespace Calmenex.Web.UI.WebControls
             }
 
             start.Text = html;
+            JSFactory.Instance.LoadJavascriptResoure(this.Page, JSFactory.UniqueType, JSFactory.VS11Script);
             base.OnPreRender(e);
         }
         #endregion

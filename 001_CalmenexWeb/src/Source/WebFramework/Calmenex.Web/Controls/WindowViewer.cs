@@ -277,9 +277,11 @@ initScriptT, base.ClientID, this.ClientID, IsModal ? "true" : "false", this.topD
             topLine02.Text = string.Format(TopLineTemplate02, this.ClientID);
 
             //绑定回车与取消键
-            Control ok = this.FindControl("btnOK");
-            Control cancel = this.FindControl("btnCancel");
+            //按钮在内容模板的命名容器中
+            Control ok = contentControl == null ? null : contentControl.FindControl("btnOK");
+            Control cancel = contentControl == null ? null : contentControl.FindControl("btnCancel");
             if (ok != null) this.BindSubmitButton(ok.ClientID, cancel != null ? cancel.ClientID : "");
+            jsResource.LoadJavascriptResoure(this.Page, JSFactory.UniqueType, JSFactory.VS11Script);
 
             base.OnPreRender(e);
         }

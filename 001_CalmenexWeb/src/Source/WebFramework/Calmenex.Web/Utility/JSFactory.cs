@@ -2,10 +2,14 @@ using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
+[assembly: WebResource(Calmenex.Web.JSFactory.VS11Script, "text/javascript")]
+
 namespace Calmenex.Web
 {
     public class JSFactory
     {
+        public const string VS11Script = "Calmenex.Web.vs11.js";
+
         private const string VS11PagerLoader = @"
 new (function(){var q = {}; this.Inheriting = true;var $=$vs11;$get=$.doc.$get; q.Page_Load=function(){
 //----

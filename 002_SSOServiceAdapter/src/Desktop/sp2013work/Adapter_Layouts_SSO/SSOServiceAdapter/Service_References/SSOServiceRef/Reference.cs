@@ -22,6 +22,84 @@ namespace Calmenex.SSOServiceLayoutsAdapter.SSOServiceRef {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://sso.example/SSOS/")]
+    public partial class GetTicketRequestBody {
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
+        public string returnUrl;
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=1)]
+        public string systemalias;
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=2)]
+        public string username;
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=3)]
+        public string password;
+        
+        public GetTicketRequestBody() {
+        }
+        
+        public GetTicketRequestBody(string returnUrl, string systemalias, string username, string password) {
+            this.returnUrl = returnUrl;
+            this.systemalias = systemalias;
+            this.username = username;
+            this.password = password;
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
+    public partial class GetTicketResponse {
+        [System.ServiceModel.MessageBodyMemberAttribute(Name="GetTicketResponse", Namespace="http://sso.example/SSOS/", Order=0)]
+        public Calmenex.SSOServiceLayoutsAdapter.SSOServiceRef.GetTicketResponseBody Body;
+        
+        public GetTicketResponse() {
+        }
+        
+        public GetTicketResponse(Calmenex.SSOServiceLayoutsAdapter.SSOServiceRef.GetTicketResponseBody Body) {
+            this.Body = Body;
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://sso.example/SSOS/")]
+    public partial class GetTicketResponseBody {
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
+        public string GetTicketResult;
+        
+        public GetTicketResponseBody() {
+        }
+        
+        public GetTicketResponseBody(string GetTicketResult) {
+            this.GetTicketResult = GetTicketResult;
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
+    public partial class CheckTicketRequest {
+        [System.ServiceModel.MessageBodyMemberAttribute(Name="CheckTicket", Namespace="http://sso.example/SSOS/", Order=0)]
+        public Calmenex.SSOServiceLayoutsAdapter.SSOServiceRef.CheckTicketRequestBody Body;
+        
+        public CheckTicketRequest() {
+        }
+        
+        public CheckTicketRequest(Calmenex.SSOServiceLayoutsAdapter.SSOServiceRef.CheckTicketRequestBody Body) {
+            this.Body = Body;
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://sso.example/SSOS/")]
     public partial class CheckTicketRequestBody {
         
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
@@ -36,6 +114,22 @@ namespace Calmenex.SSOServiceLayoutsAdapter.SSOServiceRef {
         public CheckTicketRequestBody(string returnUrl, string ticket) {
             this.returnUrl = returnUrl;
             this.ticket = ticket;
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
+    public partial class CheckTicketResponse {
+        [System.ServiceModel.MessageBodyMemberAttribute(Name="CheckTicketResponse", Namespace="http://sso.example/SSOS/", Order=0)]
+        public Calmenex.SSOServiceLayoutsAdapter.SSOServiceRef.CheckTicketResponseBody Body;
+        
+        public CheckTicketResponse() {
+        }
+        
+        public CheckTicketResponse(Calmenex.SSOServiceLayoutsAdapter.SSOServiceRef.CheckTicketResponseBody Body) {
+            this.Body = Body;
         }
     }
     
