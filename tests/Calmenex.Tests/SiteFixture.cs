@@ -10,7 +10,7 @@ namespace Calmenex.Tests
     /// <summary>
     /// A test site in a temporary folder: the pages of Site/ with the library's views, the built assemblies in bin/.
     /// </summary>
-    public class SiteFixture
+    public class SiteFixture : IDisposable
     {
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "calmenex-site-" + Guid.NewGuid().ToString("N"));
         private readonly SiteHost host;
@@ -24,6 +24,11 @@ namespace Calmenex.Tests
             foreach (string file in Directory.GetFiles(Path.Combine(here, "Site")))
                 File.Copy(file, Path.Combine(Folder, Path.GetFileName(file)));
             host = (SiteHost)ApplicationHost.CreateApplicationHost(typeof(SiteHost), "/", Folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(Folder, true);
         }
 
         public string Get(string page, string query = null)
