@@ -9,27 +9,64 @@ using Xunit;
 namespace Calmenex.Tests
 {
     /// <summary>
+    /// Calls SSOServiceAdapter in an application domain of its own, with the test project's config:
+    /// once controls are rendered in the test domain, Mono's System.Web takes its configuration over
+    /// and the SSOServiceSoap endpoint is no longer found there.
+    /// </summary>
+    public class AdapterCalls : MarshalByRefObject
+    {
+        public string EndpointAddress()
+        {
+            return new SSOServiceSoapClient("SSOServiceSoap").Endpoint.Address.ToString();
+        }
+
+        public string GetTicket(string returnUrl, string systemAlias, string userName, string password)
+        {
+            return new SSOServiceAdapter().GetTicket(returnUrl, systemAlias, userName, password);
+        }
+
+        /// <returns>Result, UserName and SystemAlias of the ResultEntity</returns>
+        public string[] CheckTicket(string returnUrl, string ticket)
+        {
+            ResultEntity result = new SSOServiceAdapter().CheckTicket(returnUrl, ticket);
+            return new[] { result.Result.ToString(), result.UserName, result.SystemAlias };
+        }
+    }
+
+    /// <summary>
     /// The sign-on stand-in, hosted at the address of the SSOServiceSoap endpoint in the test project's config.
     /// </summary>
     public class SSOServiceFixture : IDisposable
     {
+        private readonly AppDomain domain;
         private readonly ServiceHost host;
+        public readonly AdapterCalls Adapter;
 
         public SSOServiceFixture()
         {
-            string address = new SSOServiceSoapClient("SSOServiceSoap").Endpoint.Address.ToString();
-            host = SSOService.Start(address, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "users.txt"));
+            AppDomainSetup setup = new AppDomainSetup();
+            setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
+            setup.ConfigurationFile = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+            domain = AppDomain.CreateDomain("SSOServiceAdapter", null, setup);
+            Adapter = (AdapterCalls)domain.CreateInstanceAndUnwrap(typeof(AdapterCalls).Assembly.FullName, typeof(AdapterCalls).FullName);
+            host = SSOService.Start(Adapter.EndpointAddress(), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "users.txt"));
         }
 
         public void Dispose()
         {
             host.Close();
+            AppDomain.Unload(domain);
         }
     }
 
     public class SSOServiceAdapterTests : IClassFixture<SSOServiceFixture>
     {
-        private readonly SSOServiceAdapter adapter = new SSOServiceAdapter();
+        private readonly AdapterCalls adapter;
+
+        public SSOServiceAdapterTests(SSOServiceFixture fixture)
+        {
+            adapter = fixture.Adapter;
+        }
 
         [Fact]
         public void TicketOfAKnownUserChecksOut()
@@ -37,10 +74,7 @@ namespace Calmenex.Tests
             string ticket = adapter.GetTicket("http://127.0.0.1/back", "oa", "alice", "secret");
             Assert.False(string.IsNullOrEmpty(ticket));
 
-            ResultEntity result = adapter.CheckTicket("http://127.0.0.1/back", ticket);
-            Assert.True(result.Result);
-            Assert.Equal("alice", result.UserName);
-            Assert.Equal("oa", result.SystemAlias);
+            Assert.Equal(new[] { "True", "alice", "oa" }, adapter.CheckTicket("http://127.0.0.1/back", ticket));
         }
 
         [Fact]
@@ -48,7 +82,7 @@ namespace Calmenex.Tests
         {
             Assert.Equal("", adapter.GetTicket("", "oa", "alice", "wrong"));
             Assert.Equal("", adapter.GetTicket("", "oa", "nobody", "secret"));
-            Assert.False(adapter.CheckTicket("", "unknown").Result);
+            Assert.Equal("False", adapter.CheckTicket("", "unknown")[0]);
         }
     }
 }
