@@ -4,7 +4,8 @@ using Xunit;
 
 namespace Calmenex.Tests
 {
-    public class ControlTests : IClassFixture<SiteFixture>
+    [Collection("Site")]
+    public class ControlTests
     {
         private readonly SiteFixture site;
 

@@ -1,11 +1,11 @@
 using System.IO;
-using System.Text.RegularExpressions;
 using System.Web;
 using Xunit;
 
 namespace Calmenex.Tests
 {
-    public class PageTests : IClassFixture<SiteFixture>
+    [Collection("Site")]
+    public class PageTests
     {
         private readonly SiteFixture site;
 

@@ -4,6 +4,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Hosting;
+using Xunit;
 
 namespace Calmenex.Tests
 {
@@ -51,5 +52,13 @@ namespace Calmenex.Tests
                 pairs.Add(HttpUtility.UrlEncode(field.Key) + "=" + HttpUtility.UrlEncode(field.Value));
             return host.Process(page, null, string.Join("&", pairs));
         }
+    }
+
+    /// <summary>
+    /// The page and control tests share one test site.
+    /// </summary>
+    [CollectionDefinition("Site")]
+    public class SiteCollection : ICollectionFixture<SiteFixture>
+    {
     }
 }
