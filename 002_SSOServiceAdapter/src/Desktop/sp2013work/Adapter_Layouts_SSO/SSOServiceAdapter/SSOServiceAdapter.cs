@@ -24,10 +24,20 @@ namespace Calmenex.SSOServiceLayoutsAdapter
         {
             //绑定接口类
             client = new SSOServiceSoapClient("SSOServiceSoap");
-            client.Open();
-            string result = client.GetTicket(returnUrl, systemAlias, userName, password);
-            //关闭客户端对象
-            client.Close();
+            string result;
+            try
+            {
+                client.Open();
+                result = client.GetTicket(returnUrl, systemAlias, userName, password);
+                //关闭客户端对象
+                client.Close();
+            }
+            catch
+            {
+                //调用失败时中止客户端对象
+                client.Abort();
+                throw;
+            }
             return result;
         }
         /// <summary>
@@ -40,10 +50,20 @@ namespace Calmenex.SSOServiceLayoutsAdapter
         {
             //绑定接口类
             client = new SSOServiceSoapClient("SSOServiceSoap");
-            client.Open();
-            string result = client.CheckTicket(returnUrl, ticket);
-            //关闭客户端对象
-            client.Close();
+            string result;
+            try
+            {
+                client.Open();
+                result = client.CheckTicket(returnUrl, ticket);
+                //关闭客户端对象
+                client.Close();
+            }
+            catch
+            {
+                //调用失败时中止客户端对象
+                client.Abort();
+                throw;
+            }
 
             //获取到xml字符串后在这进行转换，封装成实体
             ResultEntity reResultEntity = ConvertFromXml(result);
