@@ -132,7 +132,11 @@ namespace Calmenex.Tests
             Assert.Contains("<td class=\"naviLeftCell\">T2</td><td class=\"naviItemsCell\">T3</td><td class=\"naviRightCell\">T4</td>", html);
             Assert.Contains("<div class=\"naviToolZone\">T5</div>", html);
             Assert.Contains("<td class=\"naviAppLeftCell\">T6</td><td class=\"naviAppRightCell\">T7</td>", html);
-            Assert.Contains("<div class=\"naviBottomZone\">T8</div>", html);
+            Assert.Contains("<div class=\"naviBottomZone\">T8<input type=\"text\" name=\"", html);
+
+            string search = Regex.Match(html, "name=\"(navi\\$[^\"]*search)\"").Groups[1].Value;
+            html = site.PostBack("Controls.aspx", html, search, "typed");
+            Assert.Contains("<input type=\"text\" value=\"typed\" name=\"" + search + "\"", html);
         }
 
         [Fact]

@@ -72,6 +72,26 @@ namespace Calmenex.Tests
         }
 
         [Fact]
+        public void FillTableSpansHeadersOverAllLeavesOfDeepAndUnevenTrees()
+        {
+            Column x = new Column("X");
+            x.AddChild(new Column("x1", new[] { "x1a", "x1b" }));
+            Row b = new Row("B");
+            b.AddChild(new Row("b1", new[] { "b1a", "b1b" }));
+            Dictionary<Key, XYTable.IXYTableCell> cells = new Dictionary<Key, XYTable.IXYTableCell>();
+            cells[new Key("b1b", "Y")] = new Cell("9", "", "");
+            XYTable table = new XYTable();
+            Cell.FillTable(table, new List<XYTable.IXYTableRow> { new Row("A"), b }, new List<XYTable.IXYTableColumn> { x, new Column("Y") }, cells);
+
+            string html = Render(table).Replace("\r", "").Replace("\n", "").Replace("\t", "");
+            Assert.Contains("<TH class=\"TopLeftCell\" colspan=\"3\" rowspan=\"3\">&nbsp;</TH><TH class=\"HeadRowCell HeadRowCell0\" colspan=\"2\">X</TH><TH class=\"HeadRowCell HeadRowCell1\" rowspan=\"3\">Y</TH>", html);
+            Assert.Contains("<tr class=\"HeadRow HeadRow1\"><TH class=\"HeadRowCell HeadRowCell0\" colspan=\"2\">x1</TH></tr>", html);
+            Assert.Contains("<TH class=\"DataRowHeader DataRowHeader_0\" colspan=\"3\">A</TH><TD class=\"DataCell_Empty\" title=\"\">&nbsp;</TD><TD class=\"DataCell_Empty\" title=\"\">&nbsp;</TD><TD class=\"DataCell_Empty\" title=\"\">&nbsp;</TD></tr>", html);
+            Assert.Contains("<TH class=\"DataRowHeader DataRowHeader_0\" rowspan=\"2\">B</TH><TH class=\"DataRowHeader DataRowHeader_1\" rowspan=\"2\">b1</TH><TH class=\"DataRowHeader DataRowHeader_2\">b1a</TH>", html);
+            Assert.Contains("<TH class=\"DataRowHeader DataRowHeader_2\">b1b</TH><TD class=\"DataCell_Empty\" title=\"\">&nbsp;</TD><TD class=\"DataCell_Empty\" title=\"\">&nbsp;</TD><TD class=\"DataCell_Type_9\" title=\"9\">9</TD>", html);
+        }
+
+        [Fact]
         public void KeepOneBlockJoinsSameColouredNeighboursInARow()
         {
             string html = Render(Fill(new[] { "red", "red", "red" }, new[] { "red", "blue" }));

@@ -16,6 +16,6 @@
     <左边>Narrow left</左边><内容>Narrow content</内容><底部>Narrow footer</底部>
 </cx:AutoHeightBlocks>
 <cx:TopTreeLayerNavi ID="navi" runat="server">
-    <顶行>T1</顶行><左端>T2</左端><主导航>T3</主导航><右端>T4</右端><工具行>T5</工具行><当前位置>T6</当前位置><同级位置>T7</同级位置><底行>T8</底行>
+    <顶行>T1</顶行><左端>T2</左端><主导航>T3</主导航><右端>T4</右端><工具行>T5</工具行><当前位置>T6</当前位置><同级位置>T7</同级位置><底行>T8<asp:TextBox ID="search" runat="server" /></底行>
 </cx:TopTreeLayerNavi>
 </form></body></html>

@@ -68,6 +68,7 @@ namespace Calmenex.Web.UI
             {
                 HttpContext.Current.Items["ErrorCode"] = errorCode;
                 HttpContext.Current.Items["ErrorMessage"] = errorMessage;
+                HttpContext.Current.Items["ReturnUrl"] = returnurl;
                 HttpContext.Current.Server.Transfer("~/Error.aspx");
             }
         }

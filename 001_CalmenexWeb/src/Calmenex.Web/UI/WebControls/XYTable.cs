@@ -738,8 +738,10 @@ namespace Calmenex.Web.UI.WebControls
             while (currentGroup != null && currentGroup.Count > 0)
             {
                 _RowDepth++;
-                IXYTableRow rowOrgHeader = currentGroup[0];
-                currentGroup = rowOrgHeader.ViewChilds;
+                List<IXYTableRow> nextGroup = new List<IXYTableRow>();
+                foreach (IXYTableRow rowOrgHeader in currentGroup)
+                    if (rowOrgHeader.ViewChilds != null) nextGroup.AddRange(rowOrgHeader.ViewChilds);
+                currentGroup = nextGroup;
                 if (_RowDepth > MaxRowDepth)
                 {
                     throw new Exception(string.Format("行分类层次不允许超过{0}层，可能你需要检查是否存在循环树的引用", MaxRowDepth));
@@ -754,8 +756,10 @@ namespace Calmenex.Web.UI.WebControls
             List<IXYTableColumn> currentGroup = _Columns;
             while (currentGroup != null && currentGroup.Count > 0)
             {
-                IXYTableColumn rowOrgHeader = currentGroup[0];
-                currentGroup = rowOrgHeader.ViewChilds;
+                List<IXYTableColumn> nextGroup = new List<IXYTableColumn>();
+                foreach (IXYTableColumn rowOrgHeader in currentGroup)
+                    if (rowOrgHeader.ViewChilds != null) nextGroup.AddRange(rowOrgHeader.ViewChilds);
+                currentGroup = nextGroup;
                 _ColumnDepth++;
                 if (_ColumnDepth > MaxColumnDepth)
                 {
@@ -786,9 +790,16 @@ namespace Calmenex.Web.UI.WebControls
                 row.Cells.Add(cell);
                 if (eachColumn.ViewChilds != null)
                 {
-                    if (eachColumn.ViewChilds.Count > 1)
+                    //跨越其下所有最后一层次的列头
+                    int leafCount = XYTableColumn.SplitLastDepthColumns(eachColumn.ViewChilds).Count;
+                    if (leafCount > 1)
                     {
-                        cell.ColSpan = eachColumn.ViewChilds.Count;
+                        cell.ColSpan = leafCount;
+                    }
+                    //没有子头的头元素占满其下的各行头
+                    else if (eachColumn.ViewChilds.Count == 0 && _ColumnDepth - groupIndex > 1)
+                    {
+                        cell.RowSpan = _ColumnDepth - groupIndex;
                     }
                 }
                 cellIndex++;    
@@ -889,12 +900,17 @@ namespace Calmenex.Web.UI.WebControls
 
                 if (eachRow.ViewChilds != null && eachRow.ViewChilds.Count > 0)
                 {
-                    if (eachRow.ViewChilds.Count > 1)
-                        cell.RowSpan = eachRow.ViewChilds.Count;
+                    //跨越其下所有最后一层次的行头
+                    int leafCount = XYTableRow.SplitLastDepthRows(eachRow.ViewChilds).Count;
+                    if (leafCount > 1)
+                        cell.RowSpan = leafCount;
                     CreateNextDataRows(eachRow.ViewChilds, usedRow, rowGroupIndex + 1, ref rowIndex);
                 }
                 else
                 {
+                    //没有子头的行头占满其后的各列
+                    if (_RowDepth - rowGroupIndex > 1)
+                        cell.ColSpan = _RowDepth - rowGroupIndex;
                     CreateOneRowDataCells(usedRow);
                 }
                 i++;    //有col继续进入下一个数据组

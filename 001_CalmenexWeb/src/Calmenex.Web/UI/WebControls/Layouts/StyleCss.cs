@@ -104,7 +104,8 @@ namespace Calmenex.Web.UI.WebControls
         public StyleCss(string defaultCssName, string defaultStyleText)
         {
             this.defaultCssName = defaultCssName;
-            this.defaultStyleTextStart = defaultStyleText;
+            string strvalue = defaultStyleText == null ? "" : defaultStyleText.Trim();
+            this.defaultStyleTextStart = string.IsNullOrEmpty(strvalue) || strvalue.EndsWith(";") ? strvalue : strvalue + ";";
         }
         public StyleCss(string defaultCssName, string defaultStyleTextStart, string defaultStyleTextEnd)
         {

@@ -249,7 +249,7 @@ namespace Calmenex.Web.UI.WebControls
 
         }
 
-        protected override void RenderChildren(HtmlTextWriter writer)
+        protected override void OnInit(EventArgs e)
         {
             this.Controls.Add(naviZone);
             ContentTemplate topline = new ContentTemplate(topLine, "=顶行=");
@@ -267,7 +267,7 @@ namespace Calmenex.Web.UI.WebControls
             this.Controls.Add(this.naviAppZone);
             this.Controls.Add(this.naviBottomZone);
 
-            base.RenderChildren(writer);
+            base.OnInit(e);
         }
 
         protected override HtmlTextWriterTag TagKey

@@ -21,7 +21,7 @@ namespace Calmenex.Web.UI
     public class WindowViewer : WebControl, INamingContainer
     {
         private const string TopLineTemplate01 = @"
-<table border='0' cellpandding='0' cellspacing='0' class='ClientWindow_TopLineTable'>
+<table border='0' cellpadding='0' cellspacing='0' class='ClientWindow_TopLineTable'>
 <tr class='ClientWindow_TopLineTableTR'>
     <td class='ClientWindow_LeftTopTD'></td><td class='ClientWindow_LeftTopIcoTD'><div class=""ClientWindow_LeftTopIco"">&nbsp;</div></td>
     <td class='ClientWindow_TopCenterTD' id='{0}_Title'>";

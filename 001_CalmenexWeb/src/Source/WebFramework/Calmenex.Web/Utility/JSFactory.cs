@@ -100,7 +100,7 @@ new (function(){var q = {}; this.Inheriting = true;var $=$vs11;$get=$.doc.$get; 
             string key = resourePath;
             string url = cs.GetWebResourceUrl(type, resourePath);
 
-            bool b = cs.IsClientScriptIncludeRegistered(type, key);
+            bool b = cs.IsClientScriptIncludeRegistered(type, key) || cs.IsClientScriptBlockRegistered(type, key);
             if (!b)
             {
                 b = ScriptManager.GetCurrent(page) == null;
