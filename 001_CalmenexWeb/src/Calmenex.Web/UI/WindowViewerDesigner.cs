@@ -12,20 +12,20 @@ namespace Calmenex.Web.UI
         {
             get
             {
-                return ((WindowViewer)(this.Component));
+                return (WindowViewer)this.Component;
             }
         }
 
         public override string GetEditableDesignerRegionContent(EditableDesignerRegion region)
         {
-            BaseDesignerRegion val = (BaseDesignerRegion)region;
-            if ((val != null))
+            BaseDesignerRegion templateRegion = (BaseDesignerRegion)region;
+            if (templateRegion != null)
             {
-                ITemplate template = val.Template;
-                if ((template != null))
+                ITemplate template = templateRegion.Template;
+                if (template != null)
                 {
-                    IDesignerHost designerhost = ((IDesignerHost)(this.Component.Site.GetService(typeof(IDesignerHost))));
-                    if ((designerhost != null))
+                    IDesignerHost designerhost = (IDesignerHost)this.Component.Site.GetService(typeof(IDesignerHost));
+                    if (designerhost != null)
                     {
                         return ControlPersister.PersistTemplate(template, designerhost);
                     }
@@ -36,19 +36,19 @@ namespace Calmenex.Web.UI
 
         public override void SetEditableDesignerRegionContent(EditableDesignerRegion region, string content)
         {
-            BaseDesignerRegion val = (BaseDesignerRegion)region;
-            if ((val != null))
+            BaseDesignerRegion templateRegion = (BaseDesignerRegion)region;
+            if (templateRegion != null)
             {
-                IDesignerHost designerhost = ((IDesignerHost)(this.Component.Site.GetService(typeof(IDesignerHost))));
+                IDesignerHost designerhost = (IDesignerHost)this.Component.Site.GetService(typeof(IDesignerHost));
                 ITemplate template = ControlParser.ParseTemplate(designerhost, content);
-                val.PropertyDescriptor.SetValue(val.Object, template);
-                val.Template = template;
+                templateRegion.PropertyDescriptor.SetValue(templateRegion.Object, template);
+                templateRegion.Template = template;
             }
         }
 
         public override string GetDesignTimeHtml(DesignerRegionCollection regions)
         {
-            if ((regions == null))
+            if (regions == null)
             {
                 return base.GetDesignTimeHtml(regions);
             }
