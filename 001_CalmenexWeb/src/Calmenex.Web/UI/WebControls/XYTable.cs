@@ -388,9 +388,9 @@ namespace Calmenex.Web.UI.WebControls
             public static List<IXYTableRow> CreateList(string[] rowNameArray)
             {
                 List<IXYTableRow> list = new List<IXYTableRow>(rowNameArray.Length);
-                foreach (string rEachStr in rowNameArray)
+                foreach (string rowName in rowNameArray)
                 {
-                    list.Add(new XYTableRow(rEachStr, new string[] {}));
+                    list.Add(new XYTableRow(rowName, new string[] {}));
                 }
                 return list;
             }
@@ -508,40 +508,40 @@ namespace Calmenex.Web.UI.WebControls
             public static List<IXYTableColumn> CreateList(string[]columnNameArray)
             {
                 List<IXYTableColumn> list = new List<IXYTableColumn>(columnNameArray.Length);
-                foreach (string rEachStr in columnNameArray)
+                foreach (string columnName in columnNameArray)
                 {
-                    list.Add(new XYTableColumn(rEachStr, new string[] { }));
+                    list.Add(new XYTableColumn(columnName, new string[] { }));
                 }
                 return list;
             }
             /// <summary>
             /// 在指定列头树中收集最后一层次的列头(即:它们没有子列头)并返回一个包含它们的列表
             /// </summary>
-            /// <param name="rows"></param>
+            /// <param name="columns"></param>
             /// <returns></returns>
-            public static List<IXYTableColumn> SplitLastDepthColumns(List<IXYTableColumn> rows)
+            public static List<IXYTableColumn> SplitLastDepthColumns(List<IXYTableColumn> columns)
             {
                 List<IXYTableColumn> targetList = new List<IXYTableColumn>();
-                SplitLastDepthColumns(rows, ref targetList);
+                SplitLastDepthColumns(columns, ref targetList);
                 return targetList;
             }
             /// <summary>
-            /// 在指定的rows列头树中收集最后一层次的列头(即:它们没有子列头)并将它们放到输出部分targetList
+            /// 在指定的columns列头树中收集最后一层次的列头(即:它们没有子列头)并将它们放到输出部分targetList
             /// </summary>
-            /// <param name="rows"></param>
+            /// <param name="columns"></param>
             /// <param name="targetList"></param>
-            private static void SplitLastDepthColumns(List<IXYTableColumn> rows, ref List<IXYTableColumn> targetList)
+            private static void SplitLastDepthColumns(List<IXYTableColumn> columns, ref List<IXYTableColumn> targetList)
             {
-                foreach (IXYTableColumn rowOrgHeader in rows)
+                foreach (IXYTableColumn columnOrgHeader in columns)
                 {
-                    if (rowOrgHeader.ViewChilds.Count == 0)//已达最后一个层次了
+                    if (columnOrgHeader.ViewChilds.Count == 0)//已达最后一个层次了
                     {
-                        targetList.Add(rowOrgHeader);
+                        targetList.Add(columnOrgHeader);
                     }
                     else
                     {
                         //这是一个容器列
-                        SplitLastDepthColumns(rowOrgHeader.ViewChilds, ref targetList);
+                        SplitLastDepthColumns(columnOrgHeader.ViewChilds, ref targetList);
                     }
                 }
             }
@@ -757,8 +757,8 @@ namespace Calmenex.Web.UI.WebControls
             while (currentGroup != null && currentGroup.Count > 0)
             {
                 List<IXYTableColumn> nextGroup = new List<IXYTableColumn>();
-                foreach (IXYTableColumn rowOrgHeader in currentGroup)
-                    if (rowOrgHeader.ViewChilds != null) nextGroup.AddRange(rowOrgHeader.ViewChilds);
+                foreach (IXYTableColumn columnOrgHeader in currentGroup)
+                    if (columnOrgHeader.ViewChilds != null) nextGroup.AddRange(columnOrgHeader.ViewChilds);
                 currentGroup = nextGroup;
                 _ColumnDepth++;
                 if (_ColumnDepth > MaxColumnDepth)
@@ -836,7 +836,7 @@ namespace Calmenex.Web.UI.WebControls
             //创建首行，不包含首列的行用于列头
             HtmlTableRow columnHeaderRow = new HtmlTableRow();
             //加入表格行集合
-            _Table.Rows.Add((HtmlTableRow)columnHeaderRow);
+            _Table.Rows.Add(columnHeaderRow);
             //创建左上角的空白单元格
             _TopLeftCell = new HtmlTableCell("TH");
             _TopLeftCell.Attributes["class"] = "TopLeftCell";
