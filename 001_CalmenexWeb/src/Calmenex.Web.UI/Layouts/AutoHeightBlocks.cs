@@ -430,13 +430,13 @@ namespace Calmenex.Web.UI.Layouts
             {
                 writer.Write(string.Format(tLeft01, leftStyle.ToString()));
                 leftControl.RenderControl(writer);
-                writer.Write(@"</div>");
+                writer.Write(tLeft02);
             }
             if (isOutputRight && rightControl != null)
             {
                 writer.Write(string.Format(tRight01, rightStyle.ToString()));
                 rightControl.RenderControl(writer);
-                writer.Write(@"</div>");
+                writer.Write(tRight02);
             }
             writer.Write(string.Format(tContent01,contentStyle.ToString()));
             if (isAutoExpandHeight && !DesignMode) writer.Write(tAutoExpandContentHeight);
