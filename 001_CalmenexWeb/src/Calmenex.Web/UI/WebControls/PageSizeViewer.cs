@@ -290,7 +290,7 @@ namespace Calmenex.Web.UI.WebControls
         /// </summary>
         protected virtual void btnMove_Command(object sender, CommandEventArgs e)
         {
-            switch (e.CommandName.ToString())
+            switch (e.CommandName)
             {
                 case "First":
                     CurrentPageIndex = 1;
