@@ -62,16 +62,14 @@ new (function(){var q = {}; this.Inheriting = true;var $=$vs11;$get=$.doc.$get; 
 
         public string GetPostBackEventReference(Page page, WebControl control, string argumentsJSON)
         {
-            string eventReference = "";  
             try
             {
                 //必须使用这句话生成一段客户端代码，将特殊的页面变量紧暗注册到页面处理事务中，然后才能使用这些变量，否则产生状态错误
                 //此语句编写于脚本，合并于页面
-                string method = page.ClientScript.GetPostBackEventReference(control, "", true);  
+                page.ClientScript.GetPostBackEventReference(control, "", true);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                eventReference = ex.Message;
             }
             return string.Format("window.__doPostBack('{0}',{1})", control.UniqueID, argumentsJSON);
         }
@@ -121,8 +119,7 @@ new (function(){var q = {}; this.Inheriting = true;var $=$vs11;$get=$.doc.$get; 
 
         public bool IsUpdatePanelPostback(Page page)
         {
-            string IsPartial = page.Request.Form["__ASYNCPOST"];
-            return IsPartial == "true";
+            return page.Request.Form["__ASYNCPOST"] == "true";
         }
         #endregion
 
