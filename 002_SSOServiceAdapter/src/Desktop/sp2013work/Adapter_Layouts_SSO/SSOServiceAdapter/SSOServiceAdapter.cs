@@ -66,8 +66,7 @@ namespace Calmenex.SSOServiceLayoutsAdapter
             }
 
             //获取到xml字符串后在这进行转换，封装成实体
-            ResultEntity reResultEntity = ConvertFromXml(result);
-            return reResultEntity;
+            return ConvertFromXml(result);
 
         }
         /// <summary>
@@ -82,9 +81,9 @@ namespace Calmenex.SSOServiceLayoutsAdapter
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
                 doc.LoadXml(strXml);
-                ResultEntity Values = new ResultEntity();
-                Values.Result = false;
-                Values.UserName = Values.SystemAlias = "";
+                ResultEntity entity = new ResultEntity();
+                entity.Result = false;
+                entity.UserName = entity.SystemAlias = "";
                 //获取根节点
                 XmlNode xn = doc.ChildNodes[0];  
                 //得到根节点的所有子节点
@@ -94,19 +93,19 @@ namespace Calmenex.SSOServiceLayoutsAdapter
                     switch (xNode.Name)
                     {
                         case "result":
-                            Values.Result = Convert.ToBoolean(xNode.InnerText);
+                            entity.Result = Convert.ToBoolean(xNode.InnerText);
                             break;
                         case "username":
-                            Values.UserName = xNode.InnerText;
+                            entity.UserName = xNode.InnerText;
                             break;
                         case "systemalias":
-                            Values.SystemAlias = xNode.InnerText;
+                            entity.SystemAlias = xNode.InnerText;
                             break;
                         default:
                             break;
                     }
                 }
-                return Values;
+                return entity;
             }
             catch
             {
