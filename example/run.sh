@@ -16,9 +16,9 @@ rm -rf "$site"
 mkdir -p "$site/bin" "$run"
 cp "$here"/*.aspx "$site/"
 sed "s#127.0.0.1:8081#127.0.0.1:$SSO_PORT#" "$here/web.config" > "$site/web.config"
-cp "$top/001_CalmenexWeb/src/Calmenex.Web/UI/Error.aspx" "$top/001_CalmenexWeb/src/Calmenex.Web/UI/WebControls/PageSizeViewer.ascx" "$site/"
-cp "$top/001_CalmenexWeb/src/bin/Debug/net48/Calmenex.Web.dll" \
-   "$top/002_SSOServiceAdapter/src/Desktop/sp2013work/Adapter_Layouts_SSO/SSOServiceAdapter/bin/Debug/net48/Calmenex.SSOServiceLayoutsAdapter.dll" "$site/bin/"
+cp "$top/Calmenex.Web/UI/Error.aspx" "$top/Calmenex.Web/UI/WebControls/PageSizeViewer.ascx" "$site/"
+cp "$top/Calmenex.Web/bin/Debug/net48/Calmenex.Web.dll" \
+   "$top/SSOServiceAdapter/bin/Debug/net48/Calmenex.SSOServiceLayoutsAdapter.dll" "$site/bin/"
 sed -e "s#@RUN@#$run#g" -e "s#@SITE@#$site#g" -e "s#@PORT@#$PORT#g" -e "s#@FASTCGI_PORT@#$FASTCGI_PORT#g" \
     "$here/nginx.conf" > "$run/nginx.conf"
 
