@@ -174,7 +174,7 @@ namespace Calmenex.Web.UI.WebControls
         {
             get
             {
-                return ((FolderLine)Component);
+                return (FolderLine)Component;
             }
         }
 
